@@ -175,6 +175,12 @@ public class menu_nouveau : UnityEngine.MonoBehaviour {
             o.RefreshMesh();
         }
     }
+    /// <summary>
+    /// A level button opens the scene named after it, as the first menu does.
+    /// </summary>
+    public virtual void OpenLevel(UnityEngine.GameObject button) {
+        UnityEngine.Application.LoadLevel(button.name);
+    }
     public virtual void ChoixNomsCouleurs(bool toggleselected) {
         UnityEngine.PlayerPrefs.SetInt("prefNommerCouleurs", (!toggleselected ? 0 : 1));
         UnityEngine.PlayerPrefs.Save();

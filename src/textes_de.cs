@@ -34,7 +34,8 @@ public class textes_de : MonoBehaviour
 		localisation();
 		// The menu gets this same Hashtable, not a copy. Filling it first means it is complete
 		// when handed over.
-		ForeignScript.textesLocalises = textesLocalises;
+		if (ForeignScript != null) ForeignScript.textesLocalises = textesLocalises;
+		else ((menu)ForeignObject.GetComponent("menu")).textesLocalises = textesLocalises;
 	}
 
 	public virtual void localisation()

@@ -25,13 +25,14 @@ public class textes_en : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// There must be an active object named "Main Camera" with a menu_nouveau component;
-		// otherwise one of these two lines throws and nothing is handed over.
+		// There must be an active object named "Main Camera" with a menu_nouveau or a menu
+		// component; otherwise Start throws and nothing is handed over.
 		ForeignObject = GameObject.Find("Main Camera");
 		ForeignScript = (menu_nouveau)ForeignObject.GetComponent("menu_nouveau");
 		localisation();
 		// The reference is shared, so later changes to this table also reach the menu.
-		ForeignScript.textesLocalises = textesLocalises;
+		if (ForeignScript != null) ForeignScript.textesLocalises = textesLocalises;
+		else ((menu)ForeignObject.GetComponent("menu")).textesLocalises = textesLocalises;
 	}
 
 	public virtual void localisation()

@@ -25,14 +25,15 @@ public class textes_es : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Needs an active "Main Camera" object carrying menu_nouveau; a missing object or
-		// component makes Start throw before any texts reach the menu.
+		// Needs an active "Main Camera" object carrying menu_nouveau or menu; a missing object
+		// or component makes Start throw before any texts reach the menu.
 		ForeignObject = GameObject.Find("Main Camera");
 		ForeignScript = (menu_nouveau)ForeignObject.GetComponent("menu_nouveau");
 		localisation();
 		// Hands over this very Hashtable; it was filled just above so the menu never sees it
 		// partly set.
-		ForeignScript.textesLocalises = textesLocalises;
+		if (ForeignScript != null) ForeignScript.textesLocalises = textesLocalises;
+		else ((menu)ForeignObject.GetComponent("menu")).textesLocalises = textesLocalises;
 	}
 
 	public virtual void localisation()

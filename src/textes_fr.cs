@@ -25,14 +25,15 @@ public class textes_fr : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Depends on an active object named "Main Camera" with a menu_nouveau component; without
-		// either, Start throws and the menu keeps whatever table it already had.
+		// Depends on an active object named "Main Camera" with a menu_nouveau or a menu
+		// component; without them, Start throws and the menu keeps whatever table it already had.
 		ForeignObject = GameObject.Find("Main Camera");
 		ForeignScript = (menu_nouveau)ForeignObject.GetComponent("menu_nouveau");
 		localisation();
 		// The menu holds this same table afterwards; localisation runs first so every key is
 		// present when it is handed over.
-		ForeignScript.textesLocalises = textesLocalises;
+		if (ForeignScript != null) ForeignScript.textesLocalises = textesLocalises;
+		else ((menu)ForeignObject.GetComponent("menu")).textesLocalises = textesLocalises;
 	}
 
 	public virtual void localisation()

@@ -25,13 +25,14 @@ public class textes_jp : MonoBehaviour
 
 	public virtual void Start()
 	{
-		// Without an active "Main Camera" holding menu_nouveau, Start throws here and no texts are
-		// passed on.
+		// Without an active "Main Camera" holding menu_nouveau or menu, Start throws here and no
+		// texts are passed on.
 		ForeignObject = GameObject.Find("Main Camera");
 		ForeignScript = (menu_nouveau)ForeignObject.GetComponent("menu_nouveau");
 		localisation();
 		// Passes the filled table itself, not a copy.
-		ForeignScript.textesLocalises = textesLocalises;
+		if (ForeignScript != null) ForeignScript.textesLocalises = textesLocalises;
+		else ((menu)ForeignObject.GetComponent("menu")).textesLocalises = textesLocalises;
 	}
 
 	public virtual void localisation()
