@@ -21,7 +21,7 @@ namespace UnityEngine
 		internal static List<(string name, Action build)> scenes = new List<(string, Action)>();
 		internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static bool running, quit;
-		internal static int loaded = -1, pending = -1;
+		internal static int loaded = -1, pending = -1, frame;
 		internal static TextWriter output = Console.Out;
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -109,7 +109,8 @@ namespace UnityEngine
 			else if (g?.GetComponent<Collider>() is BoxCollider box)
 			{
 				Input.mouse = Camera.main.WorldToScreenPoint(box.transform.TransformPoint(box.center));
-				Click();
+				if (Input.mouse.x >= 0 && Input.mouse.x <= Screen.width && Input.mouse.y >= 0 && Input.mouse.y <= Screen.height) Click();
+				else output.WriteLine(name + " is off the screen");
 			}
 			else output.WriteLine("nothing to click named " + name);
 		}
@@ -147,6 +148,7 @@ namespace UnityEngine
 			}
 			Flush();
 			if (pending >= 0) Load(pending);
+			frame++;
 			Time.time += Time.deltaTime;
 			Input.down = Input.up = false;
 			Input.key = null;
@@ -186,7 +188,8 @@ namespace UnityEngine
 		internal static void Step(Coroutine c)
 		{
 			if (!c.owner || !c.owner.gameObject.activeInHierarchy) c.done = true;
-			if (c.done || Time.time < c.until - 1e-4f || c.waitFor != null && !c.waitFor.done) return;
+			if (c.done || c.frame == frame || Time.time < c.until - 1e-4f || c.waitFor != null && !c.waitFor.done) return;
+			c.frame = frame;
 			try { c.done = !c.routine.MoveNext(); }
 			catch (Exception e) { Report(e, c.owner.GetType().Name + " coroutine"); c.done = true; }
 			if (c.done) return;
@@ -239,7 +242,7 @@ namespace UnityEngine
 			foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)).ToList())
 				for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized)
+						if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)))
 							f.SetValue(pair.Value, MapValue(f.GetValue(pair.Key), map));
 			if (running) foreach (GameObject g in copy.Tree(false)) g.components.ForEach(Wake);
 			return map[original];
@@ -283,8 +286,9 @@ namespace UnityEngine
 			foreach (GameObject g in Live())
 			{
 				Renderer r = g.GetComponent<Renderer>();
-				if (g.GetComponent<RageSpline>() is RageSpline rs && (r == null || r.enabled) && cam)
-					s.AppendLine("spline " + g.name + " " + rs.GetFillColor1() + (r?.materials.Length > 0 ? " " + r.materials[0]?.name : "") + " at " + P(cam.WorldToScreenPoint(g.transform.position)));
+				Vector3 at = cam ? cam.WorldToScreenPoint(g.transform.position) : Vector3.zero;
+				if (g.GetComponent<RageSpline>() is RageSpline rs && (r == null || r.enabled) && at.x >= 0 && at.x <= Screen.width && at.y >= 0 && at.y <= Screen.height)
+					s.AppendLine("spline " + g.name + " " + rs.GetFillColor1() + (r?.materials.Length > 0 ? " " + r.materials[0]?.name : "") + " at " + P(at));
 				if (g.GetComponent<Text>() is Text t && t.enabled) s.AppendLine("text " + g.name + ": " + t.text);
 				if (g.GetComponent<Image>() is Image i && i.enabled) s.AppendLine("image " + g.name + " " + i.color);
 				if (g.GetComponent<CanvasGroup>() is CanvasGroup cg) s.AppendLine("canvas " + g.name + " alpha " + cg.alpha.ToString("F2", CultureInfo.InvariantCulture) + (cg.interactable ? " clickable" : " not clickable"));

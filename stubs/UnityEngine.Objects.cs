@@ -214,6 +214,7 @@ namespace UnityEngine
 		internal float until;
 		internal Coroutine waitFor;
 		internal bool done;
+		internal int frame = -1;
 	}
 
 	public sealed class WaitForSeconds : YieldInstruction
