@@ -28,7 +28,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene and asset, for a fresh start.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (GameObject g in objects.ToList()) Kill(g);
 			objects.Clear(); doomed.Clear(); routines.Clear(); scenes.Clear(); resources.Clear();
 			running = quit = false;
 			loaded = pending = -1;
@@ -37,6 +37,7 @@ namespace UnityEngine
 			Cursor.visible = true;
 			Input.Release();
 			Random.state = new System.Random(0);
+			PlayerPrefs.Load();
 		}
 
 		/// <summary>Registers a scene's builder; the order of the calls is the build order.</summary>
@@ -55,7 +56,6 @@ namespace UnityEngine
 		public static void Run(string scene, TextReader input, TextWriter writer)
 		{
 			output = writer;
-			PlayerPrefs.Load();
 			Load(int.TryParse(scene, out int i) ? i : Math.Max(0, scenes.FindIndex(s => s.name == scene)));
 			running = true;
 			string line;
@@ -200,13 +200,20 @@ namespace UnityEngine
 			else if (c.routine.Current is IEnumerator nested) c.waitFor = c.owner.StartCoroutine(nested);
 		}
 
+		static void Kill(GameObject g)
+		{
+			g.destroyed = true;
+			g.components.ForEach(c => c.destroyed = true);
+			objects.Remove(g);
+		}
+
 		static void Flush()
 		{
 			foreach (Object o in doomed.ToList())
 			{
 				if (o is GameObject g)
 				{
-					foreach (GameObject d in g.Tree(true).ToList()) { d.destroyed = true; d.components.ForEach(c => c.destroyed = true); objects.Remove(d); }
+					foreach (GameObject d in g.Tree(true).ToList()) Kill(d);
 					g.transform.SetParent(null);
 				}
 				else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
