@@ -69,6 +69,12 @@ namespace UnityEngine
 		{
 			string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return;
+			try { Do(w); }
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { output.WriteLine("unknown command: " + line); }
+		}
+
+		static void Do(string[] w)
+		{
 			Vector3 At(int k) => new Vector3(float.Parse(w[k], CultureInfo.InvariantCulture), float.Parse(w[k + 1], CultureInfo.InvariantCulture));
 			switch (w[0])
 			{
@@ -84,7 +90,7 @@ namespace UnityEngine
 					break;
 				case "look": Frame(); output.Write(Look()); break;
 				case "quit": quit = true; break;
-				default: output.WriteLine("unknown command: " + line); break;
+				default: throw new FormatException();
 			}
 		}
 
@@ -103,17 +109,19 @@ namespace UnityEngine
 			Selectable ui = g?.GetComponent<Selectable>();
 			if (ui != null)
 			{
-				if (ui.interactable && g.Tree(true).Concat(Ancestors(g)).All(a => a.GetComponent<CanvasGroup>()?.interactable != false)) ui.Press();
+				if (ui.interactable && Ancestors(g).Prepend(g).All(a => a.GetComponent<CanvasGroup>()?.interactable != false)) ui.Press();
 				Frame();
 			}
 			else if (g?.GetComponent<Collider>() is BoxCollider box)
 			{
 				Input.mouse = Camera.main.WorldToScreenPoint(box.transform.TransformPoint(box.center));
-				if (Input.mouse.x >= 0 && Input.mouse.x <= Screen.width && Input.mouse.y >= 0 && Input.mouse.y <= Screen.height) Click();
+				if (OnScreen(Input.mouse)) Click();
 				else output.WriteLine(name + " is off the screen");
 			}
 			else output.WriteLine("nothing to click named " + name);
 		}
+
+		static bool OnScreen(Vector3 p) => p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 
 		static IEnumerable<GameObject> Ancestors(GameObject g)
 		{
@@ -294,7 +302,7 @@ namespace UnityEngine
 			{
 				Renderer r = g.GetComponent<Renderer>();
 				Vector3 at = cam ? cam.WorldToScreenPoint(g.transform.position) : Vector3.zero;
-				if (g.GetComponent<RageSpline>() is RageSpline rs && (r == null || r.enabled) && at.x >= 0 && at.x <= Screen.width && at.y >= 0 && at.y <= Screen.height)
+				if (g.GetComponent<RageSpline>() is RageSpline rs && (r == null || r.enabled) && OnScreen(at))
 					s.AppendLine("spline " + g.name + " " + rs.GetFillColor1() + (r?.materials.Length > 0 ? " " + r.materials[0]?.name : "") + " at " + P(at));
 				if (g.GetComponent<Text>() is Text t && t.enabled) s.AppendLine("text " + g.name + ": " + t.text);
 				if (g.GetComponent<Image>() is Image i && i.enabled) s.AppendLine("image " + g.name + " " + i.color);
