@@ -130,8 +130,10 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live() => objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList();
 
+		internal static IEnumerable<Component> LiveComponents() => Live().SelectMany(g => g.components).Where(c => !c.destroyed);
+
 		static List<MonoBehaviour> Behaviours(bool enabledOnly) =>
-			Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => !b.destroyed && (b.enabled || !enabledOnly)).ToList();
+			LiveComponents().OfType<MonoBehaviour>().Where(b => b.enabled || !enabledOnly).ToList();
 
 		/// <summary>One frame, in Unity's order.</summary>
 		public static void Frame()
@@ -233,7 +235,7 @@ namespace UnityEngine
 		{
 			pending = -1;
 			foreach (GameObject g in objects.ToList().Where(g => !g.transform.root.gameObject.keep))
-				Destroy(g);
+				doomed.Add(g);
 			Flush();
 			loaded = index;
 			bool wasRunning = running;
@@ -243,8 +245,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours(false)) Wake(b);
 			Flush();
 		}
-
-		static void Destroy(Object o) => doomed.Add(o);
 
 		/// <summary>Instantiate: the whole hierarchy, each component made with its constructor, then its public and
 		/// [SerializeField] fields copied, references into the copied hierarchy pointing at the copies.</summary>

@@ -47,7 +47,7 @@ namespace UnityEngine
 		{
 			hit = default(RaycastHit);
 			float best = maxDistance;
-			foreach (BoxCollider box in Player.Live().SelectMany(g => g.components).OfType<BoxCollider>().Where(b => b.enabled))
+			foreach (BoxCollider box in Player.LiveComponents().OfType<BoxCollider>().Where(b => b.enabled))
 			{
 				Quaternion inv = Quaternion.Inverse(box.transform.rotation);
 				Vector3 s = box.transform.lossyScale;

@@ -44,7 +44,7 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(Type type) =>
-			Player.Live().SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
+			Player.LiveComponents().FirstOrDefault(c => type.IsInstanceOfType(c));
 	}
 
 	public sealed class GameObject : Object

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && this == v;
 		public override int GetHashCode() => 0;
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
 		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 	}
 
