@@ -303,9 +303,11 @@ namespace UnityEngine
 				Renderer r = g.GetComponent<Renderer>();
 				Vector3 at = cam ? cam.WorldToScreenPoint(g.transform.position) : Vector3.zero;
 				if (g.GetComponent<RageSpline>() is RageSpline rs && (r == null || r.enabled) && OnScreen(at))
-					s.AppendLine("spline " + g.name + " " + rs.GetFillColor1() + (r?.materials.Length > 0 ? " " + r.materials[0]?.name : "") + " at " + P(at));
+					s.AppendLine("spline " + g.name + " " + rs.GetFillColor1() + (rs.GetOutlineColor1() != new Color(0, 0, 0, 1) ? " outline " + rs.GetOutlineColor1() : "")
+						+ (r?.materials.Length > 0 ? " " + r.materials[0]?.name : "") + " at " + P(at));
 				if (g.GetComponent<Text>() is Text t && t.enabled) s.AppendLine("text " + g.name + ": " + t.text);
 				if (g.GetComponent<Image>() is Image i && i.enabled) s.AppendLine("image " + g.name + " " + i.color);
+				if (g.GetComponent<Toggle>() is Toggle tg && tg.enabled) s.AppendLine("toggle " + g.name + (tg.isOn ? " on" : " off"));
 				if (g.GetComponent<CanvasGroup>() is CanvasGroup cg) s.AppendLine("canvas " + g.name + " alpha " + cg.alpha.ToString("F2", CultureInfo.InvariantCulture) + (cg.interactable ? " clickable" : " not clickable"));
 				if (g.GetComponent<GUIText>() is GUIText gt && gt.enabled) s.AppendLine("guitext " + g.name + ": " + gt.text);
 			}

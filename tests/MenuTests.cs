@@ -71,8 +71,7 @@ public class MenuTests
 		Play.Run("wait 0.3;click BoutonMode1");
 		Assert.Equal(2, PlayerPrefs.GetInt("prefIndices"));
 		Scenes.Register();
-		Play.Run("wait 0.3");
-		Assert.True(Play.Get<Toggle>("ToggleNommerCouleurs").isOn);
+		Assert.Contains("toggle ToggleNommerCouleurs on", Play.Run("wait 0.3;look"));
 	}
 
 	[Fact]
