@@ -169,7 +169,7 @@ public class menu : MonoBehaviour
 		// The cursor follows a point computed with this object's own camera at its near clip
 		// plane. Its original z is kept so its depth against the scene stays the same.
 		Vector3 p2w = ((Component)this).GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, ((Component)this).GetComponent<Camera>().nearClipPlane));
-		myCursor.transform.position = new Vector3(p2w.x, p2w.y, myCursor.transform.position.z);
+		if (myCursor) myCursor.transform.position = new Vector3(p2w.x, p2w.y, myCursor.transform.position.z);
 		if (Input.GetMouseButtonDown(0))
 		{
 			// The cursor outline darkens while the button is held and returns to opaque black on
@@ -199,9 +199,9 @@ public class menu : MonoBehaviour
 	{
 		if (displayPrefs)
 		{
-			// The scaling matrix is skipped when the factor is exactly 1, since no scaling is
-			// needed, or 0.
-			if (GUIFacteurX != 0f && GUIFacteurX != 1f)
+			// The scaling matrix is skipped only when the factor is 0. At a factor of 1 it still
+			// centres the panel with the horizontal offset.
+			if (GUIFacteurX != 0f)
 			{
 				GUI.matrix = Matrix4x4.TRS(new Vector3(0f + GUIDecalageX, 0, 0), Quaternion.Euler(0, 0, 0), new Vector3(GUIFacteurX, GUIFacteurY, 1));
 			}

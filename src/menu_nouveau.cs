@@ -136,10 +136,10 @@ public class menu_nouveau : UnityEngine.MonoBehaviour {
     }
     /// <summary>
     /// The hardware cursor is hidden in Start, so the curseur object follows the mouse after all
-    /// other updates. Until Start reaches that point myCursor is null.
+    /// other updates. Until Start reaches that point myCursor is null and nothing moves.
     /// </summary>
     public virtual void LateUpdate() {
-        myCursor.transform.position = UnityEngine.Input.mousePosition;
+        if (myCursor) myCursor.transform.position = UnityEngine.Input.mousePosition;
     }
     /// <summary>
     /// The language may arrive as a short Steam code or a system language name in either case;

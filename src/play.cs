@@ -551,10 +551,9 @@ public class play : MonoBehaviour
 					}
 				}
 			}
-			else if (prefMode == 1)
+			else if (prefMode == 1 && setRageSpline != null)
 			{
-				// This dereferences setRageSpline, so the tapped object must have a RageSpline
-				// component.
+				// A tapped object without a RageSpline component is ignored.
 				setRageSpline.RefreshMesh(false, false, false);
 				GetComponent<AudioSource>().PlayOneShot(soundOk, 2);
 			}

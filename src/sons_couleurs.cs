@@ -150,7 +150,7 @@ public class sons_couleurs : MonoBehaviour {
             }
             
             else if(isColorWithin(couleur, new Color(0.44f, 0.44f, 0.44f), new Color(0.52f, 0.52f, 0.52f))){//gris 
-                audiosource.PlayOneShot(sons[11],0.7f);
+                audiosource.PlayOneShot(sons[10],0.7f);
             }
             
             else if(isColorWithin(couleur, new Color(0.0f, 0.05f, 0.05f), new Color(0.05f, 0.17f, 0.19f))){//gris foncé

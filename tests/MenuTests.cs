@@ -99,10 +99,12 @@ public class MenuTests
 		sons.playSon(new Color(0.25f, 0.45f, 0.15f));
 		sons.playSon(new Color(0.3f, 0.3f, 0.9f));
 		Assert.EndsWith("sound en_colour3\n", Play.Output.ToString());
+		sons.playSon(new Color(0.5f, 0.5f, 0.5f));
+		Assert.EndsWith("sound en_colour10\n", Play.Output.ToString());
 		sons_couleurs unloaded = new GameObject("unloaded").AddComponent<sons_couleurs>();
 		unloaded.sonsEN = sons.sonsEN;
 		unloaded.playSon(new Color(0.25f, 0.45f, 0.15f));
-		Assert.EndsWith("sound en_colour3\n", Play.Output.ToString());
+		Assert.EndsWith("sound en_colour10\n", Play.Output.ToString());
 	}
 
 	[Fact]
