@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -74,7 +73,7 @@ public class menu : MonoBehaviour
 			// throwing on short names. A name of exactly "sceneBonus" counts as a normal scene.
 			if (gameObjectArray[counterScene1].name.Length <= 10 || gameObjectArray[counterScene1].name.Substring(0, 10) != "sceneBonus")
 			{
-				if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(gameObjectArray[counterScene1].name, "_done")) == 0)
+				if (PlayerPrefs.GetInt(gameObjectArray[counterScene1].name + "_done") == 0)
 				{
 					touchAllPlayed = false;
 				}
@@ -103,7 +102,7 @@ public class menu : MonoBehaviour
 			}
 			// Each button's progress is stored under "<button name>_done", and 0 means not done. A
 			// key that was never set also reads as 0.
-			int PlayerPrefDone = PlayerPrefs.GetInt(RuntimeServices.op_Addition(gameObjectArray2[counter].name, "_done"));
+			int PlayerPrefDone = PlayerPrefs.GetInt(gameObjectArray2[counter].name + "_done");
 			if (PlayerPrefDone == 0)
 			{
 				// An undone three-material button shows material 2 in slot 0.
@@ -231,7 +230,7 @@ public class menu : MonoBehaviour
 				int buttonSceneLength = gameObjectArray.Length;
 				for (int i = 0; i < buttonSceneLength; i++)
 				{
-					PlayerPrefs.SetInt(RuntimeServices.op_Addition(gameObjectArray[i].name, "_done"), 0);
+					PlayerPrefs.SetInt(gameObjectArray[i].name + "_done", 0);
 					RageSpline rsButton = gameObjectArray[i].GetComponent(typeof(RageSpline)) as RageSpline;
 					if (gameObjectArray[i].GetComponent<Renderer>().materials.Length == 3)
 					{
@@ -294,7 +293,7 @@ public class menu : MonoBehaviour
 				{
 					if (gameObjectArray[counter].name.Length <= 10 || gameObjectArray[counter].name.Substring(0, 10) != "sceneBonus")
 					{
-						if (PlayerPrefs.GetInt(RuntimeServices.op_Addition(gameObjectArray[counter].name, "_done")) == 0)
+						if (PlayerPrefs.GetInt(gameObjectArray[counter].name + "_done") == 0)
 						{
 							// Each undone normal scene is tinted red and shaken for 1.5 seconds.
 							// When the shake ends, iTween calls backtoblack on this object with

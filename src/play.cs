@@ -5,8 +5,6 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
@@ -74,10 +72,10 @@ public class play : MonoBehaviour
 		bool ep = true;
 		screenRatio = (Screen.width * 1.0f) / (Screen.height * 1.0f);
 		screenType = "computer";
-		DebugLog((string)RuntimeServices.op_Addition("Screen.width: ", Screen.width));
-		DebugLog((string)RuntimeServices.op_Addition("Screen.height: ", Screen.height));
-		DebugLog((string)RuntimeServices.op_Addition("screenRatio: ", screenRatio));
-		DebugLog((string)RuntimeServices.op_Addition("screenType: ", screenType));
+		DebugLog("Screen.width: " + Screen.width);
+		DebugLog("Screen.height: " + Screen.height);
+		DebugLog("screenRatio: " + screenRatio);
+		DebugLog("screenType: " + screenType);
 		if (optionPaysage) Camera.main.orthographicSize = 75;
 		iTween.Init(gameObject);
 		prefIndices = PlayerPrefs.GetInt("prefIndices");
@@ -116,7 +114,7 @@ public class play : MonoBehaviour
 	{
 		bool gf = true;
 		sceneCurrent = GameObject.FindWithTag("scene_current");
-		DebugLog((string)RuntimeServices.op_Addition("Current scene loaded: ", sceneCurrent.name));
+		DebugLog("Current scene loaded: " + sceneCurrent.name);
 		if (optionPaysage)
 		{
 			Camera.main.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
@@ -151,7 +149,7 @@ public class play : MonoBehaviour
 		int offsetY;
 		offsetY = default(int);
 		offsetY = 0;
-		Debug.Log((string)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("startX ", startX), " startY "), startY));
+		Debug.Log("startX " + startX + " startY " + startY);
 		GameObject firstColorButtonGO = null;
 		foreach (Color cColor in colors)
 		{
@@ -324,7 +322,7 @@ public class play : MonoBehaviour
 		if (!Directory.Exists(screenshotDirectoryPath)) Directory.CreateDirectory(screenshotDirectoryPath);
 		// The timestamp in the file name is accurate to the second, so two captures within one
 		// second write the same path.
-		Application.CaptureScreenshot((string)RuntimeServices.op_Addition(screenshotDirectoryPath, string.Format("/DCA_{0}.png", DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss"))));
+		Application.CaptureScreenshot(screenshotDirectoryPath + string.Format("/DCA_{0}.png", DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss")));
 		// The sound and flash wait one frame so they are not captured in the screenshot.
 		yield return null;
 		GetComponent<AudioSource>().PlayOneShot(soundScreenshot, 1);
@@ -337,7 +335,7 @@ public class play : MonoBehaviour
 
 	public virtual IEnumerator touch(GameObject @object)
 	{
-		Debug.Log((string)RuntimeServices.op_Addition("touch: ", @object.name));
+		Debug.Log("touch: " + @object.name);
 		if (@object.tag == "buttonColor")
 		{
 			touchButton(@object);
@@ -491,12 +489,12 @@ public class play : MonoBehaviour
 			selectedColor = buttongetRageSpline.GetFillColor1();
 			myCursorSplineObject.SetFillColor1(selectedColor);
 			myCursorSplineObject.RefreshMesh(false, false, false);
-			Debug.Log((string)RuntimeServices.op_Addition("selectedColor ", selectedColor));
+			Debug.Log("selectedColor " + selectedColor);
 			// SendMessage raises an error if no component on this object handles setBrushColor.
 			// The "painter" component is expected to supply it.
 			SendMessage("setBrushColor", selectedColor);
 			if (sonsCouleurs && nommerLesCouleurs) sonsCouleurs.playSon(selectedColor);
-			DebugLog((string)RuntimeServices.op_Addition("New selected color ", selectedColor));
+			DebugLog("New selected color " + selectedColor);
 		}
 	}
 
@@ -508,7 +506,7 @@ public class play : MonoBehaviour
 		{
 			if (prefMode == 0 || prefMode == 1)
 			{
-				DebugLog((string)RuntimeServices.op_Addition("Touching ", @object.name));
+				DebugLog("Touching " + @object.name);
 				setRageSpline = (RageSpline)@object.GetComponent(typeof(RageSpline));
 				if (setRageSpline != null) setRageSpline.SetFillColor1(selectedColor);
 			}
@@ -545,7 +543,7 @@ public class play : MonoBehaviour
 							if (optionPaysage) setRageSpline.SetTextureAngleDeg(@object.transform.eulerAngles.z + 90);
 							else setRageSpline.SetTextureAngleDeg(@object.transform.eulerAngles.z);
 							setRageSpline.RefreshMesh(false, false, false);
-							Debug.Log((string)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(@object.transform.eulerAngles.z, " RS:"), setRageSpline.GetTextureAngleDeg()), " RSscale:"), setRageSpline.GetTextureScaleInv()));
+							Debug.Log(@object.transform.eulerAngles.z + " RS:" + setRageSpline.GetTextureAngleDeg() + " RSscale:" + setRageSpline.GetTextureScaleInv());
 							GetComponent<AudioSource>().PlayOneShot(soundKo, 2);
 						}
 					}
@@ -591,12 +589,12 @@ public class play : MonoBehaviour
 		RageSpline[] RageSplineSceneArray = ((sceneCurrent.GetComponentsInChildren<RageSpline>() as RageSpline[]));
 		// If the scene has no RageSpline children, nothing is added to colors, and loadGame then
 		// lays out an empty palette and selects no first button.
-		if (Boo.Lang.Runtime.RuntimeServices.op_Equality((System.Array)RageSplineSceneArray, (System.Array)null))
+		if (RageSplineSceneArray == null)
 		{
 			DebugLog("no spline objects found...");
 			return null;
 		}
-		DebugLog((string)RuntimeServices.op_Addition("RS objects count: ", RageSplineSceneArray.Length));
+		DebugLog("RS objects count: " + RageSplineSceneArray.Length);
 		foreach (RageSpline cRageSpline in RageSplineSceneArray)
 		{
 			Color origResColor = cRageSpline.GetFillColor1();
@@ -609,7 +607,7 @@ public class play : MonoBehaviour
 				if (origResColor.r != 0 || origResColor.g != 0 || origResColor.b != 0)
 				if (cRageSpline.GetFill() != RageSpline.Fill.None)
 			{
-				DebugLog((string)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("RS object: ", cRageSpline.name), " - color:"), origResColor));
+				DebugLog("RS object: " + cRageSpline.name + " - color:" + origResColor);
 				bool exist = false;
 				// Colours within 0.01 per channel of an existing palette entry are merged into it.
 				// The object then stores the palette colour as its original, so picking that
@@ -632,7 +630,7 @@ public class play : MonoBehaviour
 				if (!exist)
 				{
 					colors.Push(origResColor);
-					DebugLog((string)RuntimeServices.op_Addition("New color : ", origResColor));
+					DebugLog("New color : " + origResColor);
 				}
 				// For a shape that is not already Solid and whose second fill colour is not (0, 0,
 				// 1, 1), the fill is forced to Solid with a white second colour. In every other
@@ -708,7 +706,7 @@ public class play : MonoBehaviour
 			{
 				animObjectsColor[currentAnimObjectColor] = cObjectToColor;
 				GameObject cGO = gameObject;
-				Hashtable iTweenArg = (Hashtable)new Hash();
+				Hashtable iTweenArg = new Hashtable();
 				(iTweenArg as Hashtable).Add("from", new Rect(cObjectToColor.originalColor.r, cObjectToColor.originalColor.g, cObjectToColor.originalColor.b, currentAnimObjectColor));
 				(iTweenArg as Hashtable).Add("to", new Rect(cObjectToColor.animationColor.r, cObjectToColor.animationColor.g, cObjectToColor.animationColor.b, currentAnimObjectColor));
 				(iTweenArg as Hashtable).Add("time", UnityEngine.Random.Range(1.0f, 2.0f));
