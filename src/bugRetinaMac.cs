@@ -17,9 +17,8 @@ public class bugRetinaMac : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		// The casts use Unity's equality, so a destroyed instance counts as null and a new one can
-		// take over.
-		if ((UnityEngine.Object)instance != (UnityEngine.Object)null && (UnityEngine.Object)instance != (UnityEngine.Object)this)
+		// Unity's equality: a destroyed instance counts as null, so a new one can take over.
+		if (instance != null && instance != this)
 		{
 			UnityEngine.Object.Destroy(gameObject);
 		}

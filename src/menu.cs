@@ -64,16 +64,15 @@ public class menu : MonoBehaviour
 		bool touchAllPlayed = true;
 		GameObject[] buttonScene1 = GameObject.FindGameObjectsWithTag("buttonScene");
 		int counterScene1 = 0;
-		GameObject[] gameObjectArray = buttonScene1;
-		int buttonScene1Length = gameObjectArray.Length;
+		int buttonScene1Length = buttonScene1.Length;
 		while (counterScene1 < buttonScene1Length)
 		{
 			// Names longer than 10 characters that start with "sceneBonus" mark bonus buttons,
 			// which are left out of the all-done check. The length test also keeps Substring from
 			// throwing on short names. A name of exactly "sceneBonus" counts as a normal scene.
-			if (gameObjectArray[counterScene1].name.Length <= 10 || gameObjectArray[counterScene1].name.Substring(0, 10) != "sceneBonus")
+			if (buttonScene1[counterScene1].name.Length <= 10 || buttonScene1[counterScene1].name.Substring(0, 10) != "sceneBonus")
 			{
-				if (PlayerPrefs.GetInt(gameObjectArray[counterScene1].name + "_done") == 0)
+				if (PlayerPrefs.GetInt(buttonScene1[counterScene1].name + "_done") == 0)
 				{
 					touchAllPlayed = false;
 				}
@@ -82,14 +81,13 @@ public class menu : MonoBehaviour
 		}
 		GameObject[] buttonScene = GameObject.FindGameObjectsWithTag("buttonScene");
 		int counter = 0;
-		GameObject[] gameObjectArray2 = buttonScene;
-		for (int buttonSceneLength = gameObjectArray2.Length; counter < buttonSceneLength; counter++)
+		for (int buttonSceneLength = buttonScene.Length; counter < buttonSceneLength; counter++)
 		{
-			RageSpline rsButton = gameObjectArray2[counter].GetComponent(typeof(RageSpline)) as RageSpline;
+			RageSpline rsButton = buttonScene[counter].GetComponent(typeof(RageSpline)) as RageSpline;
 			// While any normal scene is still undone, a four-material bonus button gets material 3
 			// in slot 0, which shows it as locked. Buttons with any other material count are left
 			// as they are.
-			if (gameObjectArray2[counter].name.Length > 10 && gameObjectArray2[counter].name.Substring(0, 10) == "sceneBonus" && !touchAllPlayed && gameObjectArray2[counter].GetComponent<Renderer>().materials.Length == 4)
+			if (buttonScene[counter].name.Length > 10 && buttonScene[counter].name.Substring(0, 10) == "sceneBonus" && !touchAllPlayed && buttonScene[counter].GetComponent<Renderer>().materials.Length == 4)
 			{
 				rsButton.GetComponent<Renderer>().materials = (new Material[]
 				{
@@ -102,11 +100,11 @@ public class menu : MonoBehaviour
 			}
 			// Each button's progress is stored under "<button name>_done", and 0 means not done. A
 			// key that was never set also reads as 0.
-			int PlayerPrefDone = PlayerPrefs.GetInt(gameObjectArray2[counter].name + "_done");
+			int PlayerPrefDone = PlayerPrefs.GetInt(buttonScene[counter].name + "_done");
 			if (PlayerPrefDone == 0)
 			{
 				// An undone three-material button shows material 2 in slot 0.
-				if (gameObjectArray2[counter].GetComponent<Renderer>().materials.Length == 3)
+				if (buttonScene[counter].GetComponent<Renderer>().materials.Length == 3)
 				{
 					rsButton.GetComponent<Renderer>().materials = (new Material[]
 					{
@@ -118,7 +116,7 @@ public class menu : MonoBehaviour
 				}
 				// Once every normal scene is done, an undone bonus button shows material 2 in slot
 				// 0, which unlocks its look.
-				if (gameObjectArray2[counter].name.Length > 10 && gameObjectArray2[counter].name.Substring(0, 10) == "sceneBonus" && touchAllPlayed && gameObjectArray2[counter].GetComponent<Renderer>().materials.Length == 4)
+				if (buttonScene[counter].name.Length > 10 && buttonScene[counter].name.Substring(0, 10) == "sceneBonus" && touchAllPlayed && buttonScene[counter].GetComponent<Renderer>().materials.Length == 4)
 				{
 					rsButton.GetComponent<Renderer>().materials = (new Material[]
 					{
@@ -145,29 +143,29 @@ public class menu : MonoBehaviour
 		prefMode = PlayerPrefs.GetInt("prefMode");
 		// Two black rectangles sit at x = ±360 beside the menu. They are placed at camera z + 14,
 		// one unit behind the cursor at z + 13.
-		Instantiate(cacheBlackRetangle, new Vector3(360, 0, ((Component)Camera.main).transform.position.z + 14), Quaternion.identity);
-		Instantiate(cacheBlackRetangle, new Vector3(-360, 0, ((Component)Camera.main).transform.position.z + 14), Quaternion.identity);
-		myCursor = (GameObject)Instantiate(cursor, new Vector3(0, 0, ((Component)Camera.main).transform.position.z + 13), Quaternion.identity);
+		Instantiate(cacheBlackRetangle, new Vector3(360, 0, Camera.main.transform.position.z + 14), Quaternion.identity);
+		Instantiate(cacheBlackRetangle, new Vector3(-360, 0, Camera.main.transform.position.z + 14), Quaternion.identity);
+		myCursor = Instantiate(cursor, new Vector3(0, 0, Camera.main.transform.position.z + 13), Quaternion.identity);
 		myCursor.transform.rotation = Quaternion.Euler(0, 0, 45);
 		myCursorSplineObject = myCursor.GetComponent(typeof(RageSpline)) as RageSpline;
 		// The system cursor is hidden while the spline cursor follows the mouse. The preferences
 		// panel reverses this.
 		Cursor.visible = false;
-		GameObject loadingFadeOutSyracuse = (GameObject)Instantiate(loadingFadeOut, new Vector3(((Component)Camera.main).transform.position.x + 15, ((Component)Camera.main).transform.position.y + 7, ((Component)Camera.main).transform.position.z + 1f), Quaternion.identity);
-		RageGroupFader fadeout = (RageGroupFader)loadingFadeOutSyracuse.GetComponentInChildren(typeof(RageGroupFader));
+		GameObject loadingImage = Instantiate(loadingFadeOut, new Vector3(Camera.main.transform.position.x + 15, Camera.main.transform.position.y + 7, Camera.main.transform.position.z + 1f), Quaternion.identity);
+		RageGroupFader fadeout = (RageGroupFader)loadingImage.GetComponentInChildren(typeof(RageGroupFader));
 		// The fade-out object is destroyed after 2 seconds, so the fade has to finish within that
 		// time.
 		fadeout.Fade();
 		yield return new WaitForSeconds(2f);
 		
-		Destroy(loadingFadeOutSyracuse);
+		Destroy(loadingImage);
 	}
 
 	public virtual void Update()
 	{
 		// The cursor follows a point computed with this object's own camera at its near clip
 		// plane. Its original z is kept so its depth against the scene stays the same.
-		Vector3 p2w = ((Component)this).GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, ((Component)this).GetComponent<Camera>().nearClipPlane));
+		Vector3 p2w = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, GetComponent<Camera>().nearClipPlane));
 		if (myCursor) myCursor.transform.position = new Vector3(p2w.x, p2w.y, myCursor.transform.position.z);
 		if (Input.GetMouseButtonDown(0))
 		{
@@ -182,7 +180,7 @@ public class menu : MonoBehaviour
 			RaycastHit hit = default(RaycastHit);
 			if (Physics.Raycast(ray, out hit, 200))
 			{
-				StartCoroutine(touch(((Component)hit.collider).gameObject));
+				StartCoroutine(touch(hit.collider.gameObject));
 			}
 		}
 		if (Input.GetMouseButtonUp(0))
@@ -226,13 +224,12 @@ public class menu : MonoBehaviour
 				// It then puts the undone or locked material into slot 0 at once, without
 				// reloading the scene.
 				GameObject[] buttonScene = GameObject.FindGameObjectsWithTag("buttonScene");
-				GameObject[] gameObjectArray = buttonScene;
-				int buttonSceneLength = gameObjectArray.Length;
+				int buttonSceneLength = buttonScene.Length;
 				for (int i = 0; i < buttonSceneLength; i++)
 				{
-					PlayerPrefs.SetInt(gameObjectArray[i].name + "_done", 0);
-					RageSpline rsButton = gameObjectArray[i].GetComponent(typeof(RageSpline)) as RageSpline;
-					if (gameObjectArray[i].GetComponent<Renderer>().materials.Length == 3)
+					PlayerPrefs.SetInt(buttonScene[i].name + "_done", 0);
+					RageSpline rsButton = buttonScene[i].GetComponent(typeof(RageSpline)) as RageSpline;
+					if (buttonScene[i].GetComponent<Renderer>().materials.Length == 3)
 					{
 						rsButton.GetComponent<Renderer>().materials = (new Material[]
 						{
@@ -242,7 +239,7 @@ public class menu : MonoBehaviour
 						});
 						rsButton.RefreshMesh(false, false, false);
 					}
-					if (gameObjectArray[i].GetComponent<Renderer>().materials.Length == 4)
+					if (buttonScene[i].GetComponent<Renderer>().materials.Length == 4)
 					{
 						rsButton.GetComponent<Renderer>().materials = (new Material[]
 						{
@@ -287,34 +284,31 @@ public class menu : MonoBehaviour
 			{
 				GameObject[] buttonScene = GameObject.FindGameObjectsWithTag("buttonScene");
 				int counter = 0;
-				GameObject[] gameObjectArray = buttonScene;
-				int buttonSceneLength = gameObjectArray.Length;
+				int buttonSceneLength = buttonScene.Length;
 				while (counter < buttonSceneLength)
 				{
-					if (gameObjectArray[counter].name.Length <= 10 || gameObjectArray[counter].name.Substring(0, 10) != "sceneBonus")
+					if (buttonScene[counter].name.Length <= 10 || buttonScene[counter].name.Substring(0, 10) != "sceneBonus")
 					{
-						if (PlayerPrefs.GetInt(gameObjectArray[counter].name + "_done") == 0)
+						if (PlayerPrefs.GetInt(buttonScene[counter].name + "_done") == 0)
 						{
 							// Each undone normal scene is tinted red and shaken for 1.5 seconds.
 							// When the shake ends, iTween calls backtoblack on this object with
 							// that button, which sets its fill back to white.
 							allTouched = false;
-							RageSpline[] childrenRS = gameObjectArray[counter].GetComponentsInChildren<RageSpline>() as RageSpline[];
+							RageSpline[] childrenRS = buttonScene[counter].GetComponentsInChildren<RageSpline>();
 							int counter2 = 0;
-							RageSpline[] rageSplineArray = childrenRS;
-							for (int childrenRSLength = rageSplineArray.Length; counter2 < childrenRSLength; counter2++)
+							for (int childrenRSLength = childrenRS.Length; counter2 < childrenRSLength; counter2++)
 							{
-								rageSplineArray[counter2].SetFillColor1(new Color(0.8f, 0.3f, 0.3f, 0.8f));
-								rageSplineArray[counter2].RefreshMesh(false, false, false);
+								childrenRS[counter2].SetFillColor1(new Color(0.8f, 0.3f, 0.3f, 0.8f));
+								childrenRS[counter2].RefreshMesh(false, false, false);
 							}
-							GameObject gameObject = gameObjectArray[counter];
 							Hashtable hashtable = new Hashtable();
 							hashtable.Add("amount", new Vector3(0.06f, 0.06f, 0f));
 							hashtable.Add("time", 1.5f);
 							hashtable.Add("oncomplete", "backtoblack");
-							hashtable.Add("oncompletetarget", ((Component)this).gameObject);
-							hashtable.Add("oncompleteparams", gameObjectArray[counter]);
-							iTween.ShakeScale(gameObject, hashtable);
+							hashtable.Add("oncompletetarget", gameObject);
+							hashtable.Add("oncompleteparams", buttonScene[counter]);
+							iTween.ShakeScale(buttonScene[counter], hashtable);
 						}
 					}
 					counter++;
@@ -329,7 +323,7 @@ public class menu : MonoBehaviour
 				// The 0.1 s pause shows the pressed colour, and the 1 s wait lets the fade-in
 				// cover the screen before the scene loads.
 				yield return new WaitForSeconds(0.1f);
-				GameObject loadingFade = (GameObject)Instantiate(loadingFadeIn, new Vector3(((Component)Camera.main).transform.position.x + 9, ((Component)Camera.main).transform.position.y + 7, ((Component)Camera.main).transform.position.z + 1f), Quaternion.identity);
+				GameObject loadingFade = Instantiate(loadingFadeIn, new Vector3(Camera.main.transform.position.x + 9, Camera.main.transform.position.y + 7, Camera.main.transform.position.z + 1f), Quaternion.identity);
 				RageGroupFaderIn fade = (RageGroupFaderIn)loadingFade.GetComponentInChildren(typeof(RageGroupFaderIn));
 				fade.Fade();
 				yield return new WaitForSeconds(1f);
@@ -345,7 +339,7 @@ public class menu : MonoBehaviour
 				// The frame rate is raised to 60 for the 2 s camera move and dropped to 30 once
 				// the panel is still.
 				Application.targetFrameRate = 60;
-				iTween.MoveTo(((Component)Camera.main).gameObject, new Hashtable
+				iTween.MoveTo(Camera.main.gameObject, new Hashtable
 				{
 					{ "y", -150 },
 					{ "time", 2 },
@@ -368,7 +362,7 @@ public class menu : MonoBehaviour
 			{
 				ButtonPressed(@object, true);
 				Application.targetFrameRate = 60;
-				iTween.MoveTo(((Component)Camera.main).gameObject, new Hashtable
+				iTween.MoveTo(Camera.main.gameObject, new Hashtable
 				{
 					{ "y", 1 },
 					{ "time", 2 },
@@ -466,19 +460,17 @@ public class menu : MonoBehaviour
 		// renderers so that hidden decor cannot be clicked.
 		if (eeDecors)
 		{
-			Renderer[] decorsMesh = eeDecors.GetComponentsInChildren<Renderer>() as Renderer[];
+			Renderer[] decorsMesh = eeDecors.GetComponentsInChildren<Renderer>();
 			int counter = 0;
-			Renderer[] rendererArray = decorsMesh;
-			for (int decorsMeshLength = rendererArray.Length; counter < decorsMeshLength; counter++)
+			for (int decorsMeshLength = decorsMesh.Length; counter < decorsMeshLength; counter++)
 			{
-				rendererArray[counter].enabled = visible;
+				decorsMesh[counter].enabled = visible;
 			}
-			Collider[] decorsCollider = eeDecors.GetComponentsInChildren<Collider>() as Collider[];
+			Collider[] decorsCollider = eeDecors.GetComponentsInChildren<Collider>();
 			int counter2 = 0;
-			Collider[] colliderArray = decorsCollider;
-			for (int decorsColliderLength = colliderArray.Length; counter2 < decorsColliderLength; counter2++)
+			for (int decorsColliderLength = decorsCollider.Length; counter2 < decorsColliderLength; counter2++)
 			{
-				colliderArray[counter2].enabled = visible;
+				decorsCollider[counter2].enabled = visible;
 			}
 		}
 	}
@@ -486,7 +478,7 @@ public class menu : MonoBehaviour
 	public virtual void ButtonPressed(GameObject button, bool pressed)
 	{
 		// This is Unity's object check, so a destroyed button is skipped as well as a null one.
-		if ((bool) button)
+		if (button)
 		{
 			RageSpline rs = (RageSpline)button.GetComponent(typeof(RageSpline));
 			if (pressed)
@@ -520,13 +512,12 @@ public class menu : MonoBehaviour
 
 	public virtual void backtoblack(GameObject @object)
 	{
-		RageSpline[] childrenRS = @object.GetComponentsInChildren<RageSpline>() as RageSpline[];
+		RageSpline[] childrenRS = @object.GetComponentsInChildren<RageSpline>();
 		int counter2 = 0;
-		RageSpline[] rageSplineArray = childrenRS;
-		for (int childrenRSLength = rageSplineArray.Length; counter2 < childrenRSLength; counter2++)
+		for (int childrenRSLength = childrenRS.Length; counter2 < childrenRSLength; counter2++)
 		{
-			rageSplineArray[counter2].SetFillColor1(new Color(1, 1, 1, 1));
-			rageSplineArray[counter2].RefreshMesh(false, false, false);
+			childrenRS[counter2].SetFillColor1(new Color(1, 1, 1, 1));
+			childrenRS[counter2].RefreshMesh(false, false, false);
 		}
 	}
 

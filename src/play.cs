@@ -69,7 +69,6 @@ public class play : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		bool ep = true;
 		screenRatio = (Screen.width * 1.0f) / (Screen.height * 1.0f);
 		screenType = "computer";
 		DebugLog("Screen.width: " + Screen.width);
@@ -82,7 +81,7 @@ public class play : MonoBehaviour
 		prefMode = PlayerPrefs.GetInt("prefMode");
 		// Free painting is turned on either by preference 2 or by the scene option, and it uses
 		// the "painter" component on this object.
-		if (prefMode == 2 || optionLibre == ep) ((object)((Component)this).GetComponent("painter") as MonoBehaviour).enabled = true;
+		if (prefMode == 2 || optionLibre) ((MonoBehaviour)GetComponent("painter")).enabled = true;
 		myCursor = Instantiate(cursor, new Vector3(0, 0, Camera.main.transform.position.z + 5), Quaternion.identity);
 		if (optionPaysage)
 		{
@@ -90,9 +89,9 @@ public class play : MonoBehaviour
 			myCursor.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 		}
 		else myCursor.transform.rotation = Quaternion.Euler(0, 0, 45);
-		myCursorSplineObject = (myCursor.GetComponent<RageSpline>() as RageSpline);
+		myCursorSplineObject = myCursor.GetComponent<RageSpline>();
 		Cursor.visible = false;
-		sonsCouleurs = ((sons_couleurs)FindObjectOfType(typeof(sons_couleurs)));
+		sonsCouleurs = (sons_couleurs)FindObjectOfType(typeof(sons_couleurs));
 		if (PlayerPrefs.GetInt("prefNommerCouleurs") == 1) nommerLesCouleurs = true;
 		else nommerLesCouleurs = false;
 		loadGame();
@@ -102,17 +101,16 @@ public class play : MonoBehaviour
 			loadingImage.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
 			loadingImage.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 		}
-		RageGroupFader loadingRG = (loadingImage.GetComponentInChildren<RageGroupFader>() as RageGroupFader);
+		RageGroupFader loadingRG = loadingImage.GetComponentInChildren<RageGroupFader>();
 		loadingRG.Fade();
 		yield return new WaitForSeconds(1.5f);
 		Destroy(loadingImage);
-		if (optionLibre == ep) Application.targetFrameRate = 60;
+		if (optionLibre) Application.targetFrameRate = 60;
 		else Application.targetFrameRate = 30;
 	}
 
 	public virtual void loadGame()
 	{
-		bool gf = true;
 		sceneCurrent = GameObject.FindWithTag("scene_current");
 		DebugLog("Current scene loaded: " + sceneCurrent.name);
 		if (optionPaysage)
@@ -135,20 +133,16 @@ public class play : MonoBehaviour
 		int i = 0;
 		colorsButtons = new UnityScript.Lang.Array();
 		float startX;
-		startX = default(float);
 		// The palette is centred by shifting the start 10.065 units for each colour short of six.
 		// For example, with 4 colours the portrait start is -49.9 + 2 × 10.065 = -29.77.
 		if (optionLibre) startX = (-62.8f);
 		else if (optionPaysage && screenType == "computer") startX = (-35.8f) + ((6 - colors.length) * 10.065f);
 		else startX = (-49.9f) + ((6 - colors.length) * 10.065f);
 		float startY;
-		startY = default(float);
 		if (optionLibre && screenType != "computer") startY = 47;
 		else if (optionPaysage && screenType == "computer") startY = 60;
 		else startY = -79;
-		int offsetY;
-		offsetY = default(int);
-		offsetY = 0;
+		int offsetY = 0;
 		Debug.Log("startX " + startX + " startY " + startY);
 		GameObject firstColorButtonGO = null;
 		foreach (Color cColor in colors)
@@ -270,7 +264,7 @@ public class play : MonoBehaviour
 				else guiButtonPlay = Instantiate(buttonPlay, new Vector3((28.9f + offsetX), 87.8f, btn_Z), Quaternion.identity);
 			}
 		}
-		if (optionLibre == gf)
+		if (optionLibre)
 		{
 			if (screenType == "computer") guiButtonPalette = Instantiate(buttonPalette, new Vector3(66.4f, -80.4f, btn_Z), Quaternion.AngleAxis(90, Vector3.forward));
 			else if (screenType == "padandoldiphone" || screenType == "newiphone") guiButtonPalette = Instantiate(buttonPalette, new Vector3(66.4f, -80.4f, btn_Z), Quaternion.AngleAxis(90, Vector3.forward));
@@ -278,9 +272,9 @@ public class play : MonoBehaviour
 		if (optionPaysage) guiInGameMenu = Instantiate(inGameMenu, new Vector3(0, 0, Camera.main.transform.position.z + 7), Quaternion.AngleAxis(90, Vector3.forward));
 		else guiInGameMenu = Instantiate(inGameMenu, new Vector3(0, 0, Camera.main.transform.position.z + 7), Quaternion.identity);
 		menuVisibility(false);
-		Animation[] animations = ((sceneCurrent.GetComponentsInChildren<Animation>() as Animation[]));
+		Animation[] animations = sceneCurrent.GetComponentsInChildren<Animation>();
 		foreach (Animation ua in animations) ua.Stop();
-		ParticleSystem[] partSystem = ((sceneCurrent.GetComponentsInChildren<ParticleSystem>() as ParticleSystem[]));
+		ParticleSystem[] partSystem = sceneCurrent.GetComponentsInChildren<ParticleSystem>();
 		foreach (ParticleSystem ub in partSystem) ub.Stop();
 		selectedColor = new Color(1.0f, 1.0f, 1.0f, 1.0f);
 		playing = true;
@@ -327,7 +321,7 @@ public class play : MonoBehaviour
 		yield return null;
 		GetComponent<AudioSource>().PlayOneShot(soundScreenshot, 1);
 		GameObject loadingImage = Instantiate(loadingFadeOut, new Vector3(Camera.main.transform.position.x + 9, Camera.main.transform.position.y + 7, Camera.main.transform.position.z + 1.0f), Quaternion.identity);
-		RageGroupFader loadingRG = (loadingImage.GetComponentInChildren<RageGroupFader>() as RageGroupFader);
+		RageGroupFader loadingRG = loadingImage.GetComponentInChildren<RageGroupFader>();
 		loadingRG.Fade();
 		yield return new WaitForSeconds(0.8f);
 		Destroy(loadingImage);
@@ -350,7 +344,7 @@ public class play : MonoBehaviour
 				loadingImage1.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
 				loadingImage1.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 			}
-			RageGroupFaderIn loadingRG1 = (loadingImage1.GetComponentInChildren<RageGroupFaderIn>() as RageGroupFaderIn);
+			RageGroupFaderIn loadingRG1 = loadingImage1.GetComponentInChildren<RageGroupFaderIn>();
 			loadingRG1.Fade();
 			yield return new WaitForSeconds(1.0f);
 			SceneManager.LoadScene("_menu_nouveau");
@@ -365,7 +359,7 @@ public class play : MonoBehaviour
 				loadingImage2.transform.rotation = Quaternion.AngleAxis(90, Vector3.forward);
 				loadingImage2.transform.localScale = new Vector3(0.75f, 0.75f, 0.75f);
 			}
-			RageGroupFaderIn loadingRG2 = (loadingImage2.GetComponentInChildren<RageGroupFaderIn>() as RageGroupFaderIn);
+			RageGroupFaderIn loadingRG2 = loadingImage2.GetComponentInChildren<RageGroupFaderIn>();
 			loadingRG2.Fade();
 			yield return new WaitForSeconds(1.0f);
 			SceneManager.LoadScene(Application.loadedLevelName);
@@ -396,7 +390,7 @@ public class play : MonoBehaviour
 			if (Application.loadedLevel < Application.levelCount) nextLevelId = Application.loadedLevel + 1;
 			if (nextLevelId >= (Application.levelCount - 4)) nextLevelId = 1;
 			GameObject loadingImage3 = Instantiate(loadingFadeIn, new Vector3(Camera.main.transform.position.x + 9, Camera.main.transform.position.y + 7, Camera.main.transform.position.z + 1.0f), Quaternion.identity);
-			RageGroupFaderIn loadingRG3 = (loadingImage3.GetComponentInChildren<RageGroupFaderIn>() as RageGroupFaderIn);
+			RageGroupFaderIn loadingRG3 = loadingImage3.GetComponentInChildren<RageGroupFaderIn>();
 			loadingRG3.Fade();
 			yield return new WaitForSeconds(1.0f);
 			SceneManager.LoadScene(nextLevelId);
@@ -428,7 +422,7 @@ public class play : MonoBehaviour
 		}
 		else
 			if (!playing) menuVisibility(!displayMenu);
-		else touchObject((@object as GameObject));
+		else touchObject(@object);
 	}
 
 	public virtual void touchButton(GameObject button)
@@ -558,11 +552,10 @@ public class play : MonoBehaviour
 		}
 	}
 
-	public virtual Type loadSceneColors()
+	public virtual void loadSceneColors()
 	{
-		bool ep = true;
 		colors = new UnityScript.Lang.Array();
-		if (optionLibre == ep)
+		if (optionLibre)
 		{
 			colors.Push(new Color(1.000f, 0.441f, 0.000f, 1.0f));
 			colors.Push(new Color(0.192f, 0.325f, 0.773f, 1.0f));
@@ -584,15 +577,15 @@ public class play : MonoBehaviour
 			colors.Push(new Color(0.500f, 0.500f, 0.500f, 1.0f));
 			colors.Push(new Color(0.998f, 0.998f, 0.998f, 1.0f));
 			colors.Push(new Color(0.002f, 0.002f, 0.002f, 1.0f));
-			return typeof(void);
+			return;
 		}
-		RageSpline[] RageSplineSceneArray = ((sceneCurrent.GetComponentsInChildren<RageSpline>() as RageSpline[]));
+		RageSpline[] RageSplineSceneArray = sceneCurrent.GetComponentsInChildren<RageSpline>();
 		// If the scene has no RageSpline children, nothing is added to colors, and loadGame then
 		// lays out an empty palette and selects no first button.
 		if (RageSplineSceneArray == null)
 		{
 			DebugLog("no spline objects found...");
-			return null;
+			return;
 		}
 		DebugLog("RS objects count: " + RageSplineSceneArray.Length);
 		foreach (RageSpline cRageSpline in RageSplineSceneArray)
@@ -650,7 +643,6 @@ public class play : MonoBehaviour
 				cRageSpline.RefreshMesh(false, false, false);
 			}
 		}
-		return null;
 	}
 
 	public virtual bool isThisAWin()
@@ -682,7 +674,7 @@ public class play : MonoBehaviour
 		}
 		colorsButtons = new UnityScript.Lang.Array();
 		yield return null;
-		Animation[] animations = ((sceneCurrent.GetComponentsInChildren<Animation>() as Animation[]));
+		Animation[] animations = sceneCurrent.GetComponentsInChildren<Animation>();
 		foreach (Animation ua in animations)
 		{
 			ua.Play();
@@ -705,14 +697,13 @@ public class play : MonoBehaviour
 			if (cObjectToColor.animationColor != new Color(1.0f, 1.0f, 1.0f, 1.0f))
 			{
 				animObjectsColor[currentAnimObjectColor] = cObjectToColor;
-				GameObject cGO = gameObject;
 				Hashtable iTweenArg = new Hashtable();
-				(iTweenArg as Hashtable).Add("from", new Rect(cObjectToColor.originalColor.r, cObjectToColor.originalColor.g, cObjectToColor.originalColor.b, currentAnimObjectColor));
-				(iTweenArg as Hashtable).Add("to", new Rect(cObjectToColor.animationColor.r, cObjectToColor.animationColor.g, cObjectToColor.animationColor.b, currentAnimObjectColor));
-				(iTweenArg as Hashtable).Add("time", UnityEngine.Random.Range(1.0f, 2.0f));
-				(iTweenArg as Hashtable).Add("looptype", iTween.LoopType.pingPong);
-				(iTweenArg as Hashtable).Add("onupdate", "changeColorAnimation");
-				iTween.ValueTo(cGO, iTweenArg);
+				iTweenArg.Add("from", new Rect(cObjectToColor.originalColor.r, cObjectToColor.originalColor.g, cObjectToColor.originalColor.b, currentAnimObjectColor));
+				iTweenArg.Add("to", new Rect(cObjectToColor.animationColor.r, cObjectToColor.animationColor.g, cObjectToColor.animationColor.b, currentAnimObjectColor));
+				iTweenArg.Add("time", UnityEngine.Random.Range(1.0f, 2.0f));
+				iTweenArg.Add("looptype", iTween.LoopType.pingPong);
+				iTweenArg.Add("onupdate", "changeColorAnimation");
+				iTween.ValueTo(gameObject, iTweenArg);
 				currentAnimObjectColor++;
 			}
 		}
@@ -723,8 +714,7 @@ public class play : MonoBehaviour
 		float btn_Z = Camera.main.transform.position.z + 20;
 		foreach (ObjectToColor cObjectToColor in objectsToColor)
 		{
-			GameObject cGO = null;
-			cGO = Instantiate(indice, new Vector3(cObjectToColor.objectGO.transform.position.x, cObjectToColor.objectGO.transform.position.y
+			GameObject cGO = Instantiate(indice, new Vector3(cObjectToColor.objectGO.transform.position.x, cObjectToColor.objectGO.transform.position.y
 				, btn_Z), Quaternion.identity);
 			RageSpline cGORageSpline = (RageSpline)cGO.GetComponent(typeof(RageSpline));
 			cGORageSpline.SetFillColor1(cObjectToColor.originalColor);
@@ -768,9 +758,9 @@ public class play : MonoBehaviour
 	{
 		if (@object)
 		{
-			Renderer[] objectRenderer = ((@object.GetComponentsInChildren<Renderer>() as Renderer[]));
+			Renderer[] objectRenderer = @object.GetComponentsInChildren<Renderer>();
 			foreach (Renderer ua in objectRenderer) ua.enabled = !ua.enabled;
-			Collider[] objectCollider = ((@object.GetComponentsInChildren<Collider>() as Collider[]));
+			Collider[] objectCollider = @object.GetComponentsInChildren<Collider>();
 			foreach (Collider ub in objectCollider) ub.enabled = !ub.enabled;
 		}
 	}
