@@ -185,7 +185,7 @@ public class menu : MonoBehaviour
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			myCursorSplineObject.SetOutlineColor1(new Color(0, 0, 0, 1));
+			myCursorSplineObject.SetOutlineColor1(Color.black);
 			myCursorSplineObject.RefreshMesh(true, true, true);
 		}
 		if (Input.GetKey("escape")) 
@@ -200,7 +200,7 @@ public class menu : MonoBehaviour
 			// centres the panel with the horizontal offset.
 			if (GUIFacteurX != 0f)
 			{
-				GUI.matrix = Matrix4x4.TRS(new Vector3(0f + GUIDecalageX, 0, 0), Quaternion.Euler(0, 0, 0), new Vector3(GUIFacteurX, GUIFacteurY, 1));
+				GUI.matrix = Matrix4x4.TRS(new Vector3(0f + GUIDecalageX, 0, 0), Quaternion.identity, new Vector3(GUIFacteurX, GUIFacteurY, 1));
 			}
 			// Japanese text gets its own skin. The same three spellings are checked in
 			// loadLocalization.
@@ -487,7 +487,7 @@ public class menu : MonoBehaviour
 			}
 			else
 			{
-				rs.SetFillColor1(new Color(1, 1, 1, 1));
+				rs.SetFillColor1(Color.white);
 			}
 			rs.RefreshMesh();
 		}
@@ -516,7 +516,7 @@ public class menu : MonoBehaviour
 		int counter2 = 0;
 		for (int childrenRSLength = childrenRS.Length; counter2 < childrenRSLength; counter2++)
 		{
-			childrenRS[counter2].SetFillColor1(new Color(1, 1, 1, 1));
+			childrenRS[counter2].SetFillColor1(Color.white);
 			childrenRS[counter2].RefreshMesh(false, false, false);
 		}
 	}

@@ -171,7 +171,7 @@ public class menu_nouveau : UnityEngine.MonoBehaviour {
     public virtual void ButtonPressed(UnityEngine.GameObject button, bool pressed) {
         if (button) {
             RageSpline o = (RageSpline)button.GetComponent(typeof(RageSpline));
-            if (pressed) o.SetFillColor1(new UnityEngine.Color(0.6f, 0.6f, 0.8f, 1)); else o.SetFillColor1(new UnityEngine.Color(1, 1, 1, 1));
+            if (pressed) o.SetFillColor1(new UnityEngine.Color(0.6f, 0.6f, 0.8f, 1)); else o.SetFillColor1(UnityEngine.Color.white);
             o.RefreshMesh();
         }
     }
@@ -194,7 +194,7 @@ public class menu_nouveau : UnityEngine.MonoBehaviour {
     public virtual void backtoblack(UnityEngine.GameObject sceneObject) {
         RageSpline[] rs = sceneObject.GetComponentsInChildren<RageSpline>();
         foreach (RageSpline o in rs) {
-            o.SetFillColor1(new UnityEngine.Color(1f, 1f, 1f, 1f));
+            o.SetFillColor1(UnityEngine.Color.white);
             o.RefreshMesh(false, false, false);
         }
     }
@@ -209,9 +209,9 @@ public class menu_nouveau : UnityEngine.MonoBehaviour {
         SetPrefButtonColor();
     }
     public virtual void SetPrefButtonColor() {
-        BoutonMode1.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color(1, 1, 1, 1);
-        BoutonMode2.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color(1, 1, 1, 1);
-        BoutonMode3.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color(1, 1, 1, 1);
+        BoutonMode1.GetComponent<UnityEngine.UI.Image>().color = UnityEngine.Color.white;
+        BoutonMode2.GetComponent<UnityEngine.UI.Image>().color = UnityEngine.Color.white;
+        BoutonMode3.GetComponent<UnityEngine.UI.Image>().color = UnityEngine.Color.white;
         // Only modes 0, 1 and 2 are highlighted; any other value leaves all three buttons white.
         if (UnityEngine.PlayerPrefs.GetInt("prefMode") == 0) BoutonMode1.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color(1, 1, 0, 1); else if (UnityEngine.PlayerPrefs.GetInt("prefMode") == 1) BoutonMode2.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color(1, 1, 0, 1); else if (UnityEngine.PlayerPrefs.GetInt("prefMode") == 2) BoutonMode3.GetComponent<UnityEngine.UI.Image>().color = new UnityEngine.Color(1, 1, 0, 1);
     }

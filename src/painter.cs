@@ -10,7 +10,7 @@ using UnityEngine;
 public class painter : MonoBehaviour
 {
 	public GameObject brush;
-	Color brushColor = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+	Color brushColor = Color.white;
 	Vector3 lastMousePosition;
 
 	public virtual void setBrushColor(Color color)

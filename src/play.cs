@@ -276,7 +276,7 @@ public class play : MonoBehaviour
 		foreach (Animation ua in animations) ua.Stop();
 		ParticleSystem[] partSystem = sceneCurrent.GetComponentsInChildren<ParticleSystem>();
 		foreach (ParticleSystem ub in partSystem) ub.Stop();
-		selectedColor = new Color(1.0f, 1.0f, 1.0f, 1.0f);
+		selectedColor = Color.white;
 		playing = true;
 		displayMenu = false;
 		// Selecting the first button runs the same path as a tap, so the cursor and brush colour
@@ -300,7 +300,7 @@ public class play : MonoBehaviour
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			myCursorSplineObject.SetOutlineColor1(new Color(0, 0, 0, 1));
+			myCursorSplineObject.SetOutlineColor1(Color.black);
 			myCursorSplineObject.RefreshMesh(true, true, true);
 		}
 	}
@@ -496,7 +496,7 @@ public class play : MonoBehaviour
 	{
 		RageSpline setRageSpline = default(RageSpline);
 		// Taps do nothing while the selected colour is white, when not playing, or in free mode.
-		if (selectedColor != new Color(1.0f, 1.0f, 1.0f, 1.0f) && playing && !optionLibre)
+		if (selectedColor != Color.white && playing && !optionLibre)
 		{
 			if (prefMode == 0 || prefMode == 1)
 			{
@@ -631,15 +631,15 @@ public class play : MonoBehaviour
 				if (origResColorBorder != new Color(0, 0, 1, 1) && cRageSpline.GetFill() != RageSpline.Fill.Solid)
 				{
 					cRageSpline.SetFill(RageSpline.Fill.Solid);
-					cRageSpline.SetFillColor2(new Color(1, 1, 1, 1));
+					cRageSpline.SetFillColor2(Color.white);
 				}
-				else origResColorBorder = new Color(1, 1, 1, 1);
+				else origResColorBorder = Color.white;
 				// Emboss is cleared for play, and the original size is kept in ObjectToColor.
 				if (origResEmbossSize != 0) cRageSpline.SetEmbossSize(0);
-				objectsToColor.Push(new ObjectToColor(cRageSpline.gameObject, cRageSpline, origResColor, origResColorBorder, new Color(1, 1, 1, 1), origResEmbossSize));
+				objectsToColor.Push(new ObjectToColor(cRageSpline.gameObject, cRageSpline, origResColor, origResColorBorder, Color.white, origResEmbossSize));
 				// Every part starts white. This is also the colour touchObject treats as "no
 				// colour selected".
-				cRageSpline.SetFillColor1(new Color(1, 1, 1, 1));
+				cRageSpline.SetFillColor1(Color.white);
 				cRageSpline.RefreshMesh(false, false, false);
 			}
 		}
@@ -688,13 +688,13 @@ public class play : MonoBehaviour
 			// Only objects whose animationColor is not pure white get a tween. The count is taken
 			// first so the array can be sized exactly, and both loops must use the same test or
 			// the slot indices will not match.
-			if (cObjectToColor.animationColor != new Color(1.0f, 1.0f, 1.0f, 1.0f)) nbAnimObjectsColor++;
+			if (cObjectToColor.animationColor != Color.white) nbAnimObjectsColor++;
 		}
 		animObjectsColor = new ObjectToColor[nbAnimObjectsColor];
 		int currentAnimObjectColor = 0;
 		foreach (ObjectToColor cObjectToColor in objectsToColor)
 		{
-			if (cObjectToColor.animationColor != new Color(1.0f, 1.0f, 1.0f, 1.0f))
+			if (cObjectToColor.animationColor != Color.white)
 			{
 				animObjectsColor[currentAnimObjectColor] = cObjectToColor;
 				Hashtable iTweenArg = new Hashtable();
@@ -771,7 +771,7 @@ public class play : MonoBehaviour
 		{
 			RageSpline buttonGO = (RageSpline)button.GetComponent(typeof(RageSpline));
 			if (pressed) buttonGO.SetFillColor1(new Color(0.6f, 0.6f, 0.8f, 1.0f));
-			else buttonGO.SetFillColor1(new Color(1.0f, 1.0f, 1.0f, 1.0f));
+			else buttonGO.SetFillColor1(Color.white);
 			buttonGO.RefreshMesh();
 		}
 	}
