@@ -175,9 +175,9 @@ public class play : MonoBehaviour
 				if (optionPaysage) cColorButton = Instantiate(buttonColorUniversal, new Vector3(startX + ((i + offsetY) * 20), startY, btn_Z), Quaternion.identity);
 				else cColorButton = Instantiate(buttonColorUniversal, new Vector3((startX + ((i + offsetY) * 20)), startY, -5), Quaternion.identity);
 			}
-			RageSpline cgetRageSpline = (RageSpline)cColorButton.GetComponent(typeof(RageSpline));
-			cgetRageSpline.SetFillColor1(cColor);
-			cgetRageSpline.RefreshMesh(false, false, false);
+			RageSpline cColorButtonRageSpline = (RageSpline)cColorButton.GetComponent(typeof(RageSpline));
+			cColorButtonRageSpline.SetFillColor1(cColor);
+			cColorButtonRageSpline.RefreshMesh(false, false, false);
 			colorsButtons.Push(cColorButton);
 			if (i == 0) firstColorButtonGO = cColorButton;
 			i++;
@@ -273,9 +273,9 @@ public class play : MonoBehaviour
 		else guiInGameMenu = Instantiate(inGameMenu, new Vector3(0, 0, Camera.main.transform.position.z + 7), Quaternion.identity);
 		menuVisibility(false);
 		Animation[] animations = sceneCurrent.GetComponentsInChildren<Animation>();
-		foreach (Animation ua in animations) ua.Stop();
+		foreach (Animation cAnimation in animations) cAnimation.Stop();
 		ParticleSystem[] partSystem = sceneCurrent.GetComponentsInChildren<ParticleSystem>();
-		foreach (ParticleSystem ub in partSystem) ub.Stop();
+		foreach (ParticleSystem cParticleSystem in partSystem) cParticleSystem.Stop();
 		selectedColor = Color.white;
 		playing = true;
 		displayMenu = false;
@@ -427,17 +427,17 @@ public class play : MonoBehaviour
 
 	public virtual void touchButton(GameObject button)
 	{
-		RageSpline buttongetRageSpline = (RageSpline)button.GetComponent(typeof(RageSpline));
+		RageSpline buttonRageSpline = (RageSpline)button.GetComponent(typeof(RageSpline));
 		// A second tap on the current colour does nothing, so the raise and shift are never
 		// applied twice.
-		if (selectedColor != buttongetRageSpline.GetFillColor1())
+		if (selectedColor != buttonRageSpline.GetFillColor1())
 		{
 			foreach (GameObject cColorsButton in colorsButtons)
 			{
-				RageSpline cColorssetRageSpline = (RageSpline)cColorsButton.GetComponent(typeof(RageSpline));
+				RageSpline cColorsButtonRageSpline = (RageSpline)cColorsButton.GetComponent(typeof(RageSpline));
 				// The previously selected button is found by comparing its fill colour. If two
 				// buttons had the same colour, both would be lowered.
-				if (selectedColor == cColorssetRageSpline.GetFillColor1())
+				if (selectedColor == cColorsButtonRageSpline.GetFillColor1())
 				{
 					float idleBtn_Z = Camera.main.transform.position.z + 15;
 					Vector3 idlePosition = cColorsButton.transform.position;
@@ -480,7 +480,7 @@ public class play : MonoBehaviour
 				shiftedPosition.y = newY;
 				button.transform.position = shiftedPosition;
 			}
-			selectedColor = buttongetRageSpline.GetFillColor1();
+			selectedColor = buttonRageSpline.GetFillColor1();
 			myCursorSplineObject.SetFillColor1(selectedColor);
 			myCursorSplineObject.RefreshMesh(false, false, false);
 			Debug.Log("selectedColor " + selectedColor);
@@ -494,15 +494,15 @@ public class play : MonoBehaviour
 
 	public virtual void touchObject(GameObject @object)
 	{
-		RageSpline setRageSpline = default(RageSpline);
+		RageSpline objectRageSpline = default(RageSpline);
 		// Taps do nothing while the selected colour is white, when not playing, or in free mode.
 		if (selectedColor != Color.white && playing && !optionLibre)
 		{
 			if (prefMode == 0 || prefMode == 1)
 			{
 				DebugLog("Touching " + @object.name);
-				setRageSpline = (RageSpline)@object.GetComponent(typeof(RageSpline));
-				if (setRageSpline != null) setRageSpline.SetFillColor1(selectedColor);
+				objectRageSpline = (RageSpline)@object.GetComponent(typeof(RageSpline));
+				if (objectRageSpline != null) objectRageSpline.SetFillColor1(selectedColor);
 			}
 			// prefMode 0 checks each part. A part counts as correct only when its current colour
 			// equals the original exactly, and a wrong colour gets the KO texture. prefMode 1
@@ -511,13 +511,13 @@ public class play : MonoBehaviour
 			{
 				foreach (ObjectToColor cObjectToColor in objectsToColor)
 				{
-					if (setRageSpline == cObjectToColor.objectRS)
+					if (objectRageSpline == cObjectToColor.objectRS)
 					{
 						cObjectToColor.currentColor = selectedColor;
 						if (cObjectToColor.originalColor == cObjectToColor.currentColor)
 						{
-							setRageSpline.SetTexturing1(RageSpline.UVMapping.None);
-							setRageSpline.RefreshMesh(false, false, false);
+							objectRageSpline.SetTexturing1(RageSpline.UVMapping.None);
+							objectRageSpline.RefreshMesh(false, false, false);
 							GetComponent<AudioSource>().PlayOneShot(soundOk, 2);
 							// The win is checked only on a correct tap, so the last part coloured
 							// correctly triggers the win and saves the level.
@@ -533,20 +533,20 @@ public class play : MonoBehaviour
 						else
 						{
 							@object.GetComponent<Renderer>().material = textureKO;
-							setRageSpline.SetTexturing1(RageSpline.UVMapping.Fill);
-							if (optionPaysage) setRageSpline.SetTextureAngleDeg(@object.transform.eulerAngles.z + 90);
-							else setRageSpline.SetTextureAngleDeg(@object.transform.eulerAngles.z);
-							setRageSpline.RefreshMesh(false, false, false);
-							Debug.Log(@object.transform.eulerAngles.z + " RS:" + setRageSpline.GetTextureAngleDeg() + " RSscale:" + setRageSpline.GetTextureScaleInv());
+							objectRageSpline.SetTexturing1(RageSpline.UVMapping.Fill);
+							if (optionPaysage) objectRageSpline.SetTextureAngleDeg(@object.transform.eulerAngles.z + 90);
+							else objectRageSpline.SetTextureAngleDeg(@object.transform.eulerAngles.z);
+							objectRageSpline.RefreshMesh(false, false, false);
+							Debug.Log(@object.transform.eulerAngles.z + " RS:" + objectRageSpline.GetTextureAngleDeg() + " RSscale:" + objectRageSpline.GetTextureScaleInv());
 							GetComponent<AudioSource>().PlayOneShot(soundKo, 2);
 						}
 					}
 				}
 			}
-			else if (prefMode == 1 && setRageSpline != null)
+			else if (prefMode == 1 && objectRageSpline != null)
 			{
 				// A tapped object without a RageSpline component is ignored.
-				setRageSpline.RefreshMesh(false, false, false);
+				objectRageSpline.RefreshMesh(false, false, false);
 				GetComponent<AudioSource>().PlayOneShot(soundOk, 2);
 			}
 		}
@@ -675,9 +675,9 @@ public class play : MonoBehaviour
 		colorsButtons = new UnityScript.Lang.Array();
 		yield return null;
 		Animation[] animations = sceneCurrent.GetComponentsInChildren<Animation>();
-		foreach (Animation ua in animations)
+		foreach (Animation cAnimation in animations)
 		{
-			ua.Play();
+			cAnimation.Play();
 			yield return null;
 		}
 		GetComponent<AudioSource>().PlayOneShot(soundWin, 1);
@@ -759,9 +759,9 @@ public class play : MonoBehaviour
 		if (@object)
 		{
 			Renderer[] objectRenderer = @object.GetComponentsInChildren<Renderer>();
-			foreach (Renderer ua in objectRenderer) ua.enabled = !ua.enabled;
+			foreach (Renderer cRenderer in objectRenderer) cRenderer.enabled = !cRenderer.enabled;
 			Collider[] objectCollider = @object.GetComponentsInChildren<Collider>();
-			foreach (Collider ub in objectCollider) ub.enabled = !ub.enabled;
+			foreach (Collider cCollider in objectCollider) cCollider.enabled = !cCollider.enabled;
 		}
 	}
 
@@ -769,10 +769,10 @@ public class play : MonoBehaviour
 	{
 		if (button)
 		{
-			RageSpline buttonGO = (RageSpline)button.GetComponent(typeof(RageSpline));
-			if (pressed) buttonGO.SetFillColor1(new Color(0.6f, 0.6f, 0.8f, 1.0f));
-			else buttonGO.SetFillColor1(Color.white);
-			buttonGO.RefreshMesh();
+			RageSpline buttonRS = (RageSpline)button.GetComponent(typeof(RageSpline));
+			if (pressed) buttonRS.SetFillColor1(new Color(0.6f, 0.6f, 0.8f, 1.0f));
+			else buttonRS.SetFillColor1(Color.white);
+			buttonRS.RefreshMesh();
 		}
 	}
 
