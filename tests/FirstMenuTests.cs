@@ -7,7 +7,7 @@ public class FirstMenuTests
 	static string Material(string name) => Play.Get<Renderer>(name).material.name;
 
 	[Fact]
-	public void J16_UndoneLevelsLockedBonusAndTheShakeOfUndoneLevels()
+	public void UndoneLevelsLockedBonusAndTheShakeOfUndoneLevels()
 	{
 		Play.Fresh();
 		string output = Play.Run("wait 0.5;click sceneBonus01;look;wait 1.6;look", "_menu");
@@ -22,7 +22,7 @@ public class FirstMenuTests
 	}
 
 	[Fact]
-	public void J16_BonusUnlocksOnceEveryNormalLevelIsDone()
+	public void BonusUnlocksOnceEveryNormalLevelIsDone()
 	{
 		Play.AllWon();
 		Play.Run("wait 0.5;click sceneBonus02;wait 0.5", "_menu");
@@ -33,7 +33,7 @@ public class FirstMenuTests
 	}
 
 	[Fact]
-	public void J17_ThePanelStoresTipsAndModeShowsInformationWhileHeldInTheSystemLanguage()
+	public void ThePanelStoresTipsAndModeShowsInformationWhileHeldInTheSystemLanguage()
 	{
 		Play.Fresh("fr_FR.UTF-8");
 		string output = Play.Run("wait 0.5;click arrow;wait 2.5;click 393 504;click 618 399;down 355 46;look;up;look", "_menu");
@@ -52,7 +52,7 @@ public class FirstMenuTests
 	}
 
 	[Fact]
-	public void J17_ResetClearsEveryLevelTheLogoOpensTheSiteAndQuitEnds()
+	public void ResetClearsEveryLevelTheLogoOpensTheSiteAndQuitEnds()
 	{
 		Play.AllWon();
 		string output = Play.Run("wait 0.5;click arrow;wait 2.5;click 393 114;click 723 112;click 689 46;look", "_menu");
@@ -66,7 +66,7 @@ public class FirstMenuTests
 	}
 
 	[Fact]
-	public void J18_EachTapOnTheSunStepsToTheNextColourSet()
+	public void EachTapOnTheSunStepsToTheNextColourSet()
 	{
 		Play.Fresh();
 		Play.Run("wait 0.5;click sun", "_menu");
@@ -80,7 +80,7 @@ public class FirstMenuTests
 	}
 
 	[Fact]
-	public void J19_TheSplineCursorFollowsTheMouseAndDarkensWhilePressedAndEscapeQuits()
+	public void TheSplineCursorFollowsTheMouseAndDarkensWhilePressedAndEscapeQuits()
 	{
 		Play.Fresh();
 		Play.Run("wait 0.5;down 300 200", "_menu");

@@ -9,7 +9,7 @@ public class LevelTests
 	static Color[] Palette() => Play.Tagged("buttonColor").Select(b => b.GetComponent<RageSpline>().GetFillColor1()).ToArray();
 
 	[Fact]
-	public void J8_TheDrawingsFillColoursMakeThePaletteAndThePartsTurnWhite()
+	public void TheDrawingsFillColoursMakeThePaletteAndThePartsTurnWhite()
 	{
 		Play.Fresh();
 		Play.Run("wait 0.1", "scene01");
@@ -23,7 +23,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J9_NormalModeChecksEachPartAndTheLastRightOneWins()
+	public void NormalModeChecksEachPartAndTheLastRightOneWins()
 	{
 		Play.Fresh();
 		string output = Play.Run(Play.Blue.Replace("click", "wait 1.6;click") + ";click body;look;" + Play.Red + ";click body;look", "scene01");
@@ -50,7 +50,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J9_TheGradientPartsSecondColourPingPongsAfterTheWin()
+	public void TheGradientPartsSecondColourPingPongsAfterTheWin()
 	{
 		Play.Fresh();
 		Play.Run(Play.WinScene01, "scene01");
@@ -60,7 +60,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J10_FreeModeTakesAnyColourAndThePlayButtonWins()
+	public void FreeModeTakesAnyColourAndThePlayButtonWins()
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("prefMode", 1);
@@ -73,7 +73,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J11_PaintingModeDrawsStrokesInTheChosenColour()
+	public void PaintingModeDrawsStrokesInTheChosenColour()
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("prefMode", 2);
@@ -87,7 +87,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J11_SceneLibreHasTwentyColoursInTwoRowsThatThePaletteButtonSwaps()
+	public void SceneLibreHasTwentyColoursInTwoRowsThatThePaletteButtonSwaps()
 	{
 		Play.Fresh();
 		Play.Run("wait 1.6", "sceneLibre");
@@ -101,7 +101,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J12_TipsShowEachPartsRightColourOrComeWithAButton()
+	public void TipsShowEachPartsRightColourOrComeWithAButton()
 	{
 		Play.Fresh();
 		PlayerPrefs.SetInt("prefIndices", 2);
@@ -122,7 +122,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J13_BackReloadAndTheInGameMenusNext()
+	public void BackReloadAndTheInGameMenusNext()
 	{
 		Play.Fresh();
 		Play.Run("wait 1.6;click buttonBack(Clone);wait 1.3", "scene01");
@@ -138,7 +138,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J13_NextAfterTheLastNormalLevelOpensTheFirst()
+	public void NextAfterTheLastNormalLevelOpensTheFirst()
 	{
 		Play.Fresh();
 		Play.Run("wait 1.6;click 535 95;click sun;click 608 95;click leaf;wait 1;click sun;click menuNext;wait 1.3", "scene02");
@@ -146,7 +146,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J14_KeySSavesAScreenshotWithTheShutterSoundAndAFlash()
+	public void KeySSavesAScreenshotWithTheShutterSoundAndAFlash()
 	{
 		Play.Fresh();
 		string output = Play.Run("wait 1.6;key s;look", "scene01");
@@ -157,7 +157,7 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void J15_LandscapeLevelsTurnCameraCursorPaletteAndButtons()
+	public void LandscapeLevelsTurnCameraCursorPaletteAndButtons()
 	{
 		Play.Fresh();
 		Play.Run("wait 0.1", "scene02");

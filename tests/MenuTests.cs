@@ -8,7 +8,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void J1_OpeningFadesInFromWhiteThenTheCanvasIsClickable()
+	public void OpeningFadesInFromWhiteThenTheCanvasIsClickable()
 	{
 		Play.Fresh();
 		string first = Play.Run("look");
@@ -24,7 +24,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_TextsFollowTheSystemLanguage()
+	public void TextsFollowTheSystemLanguage()
 	{
 		Play.Fresh("de_DE.UTF-8");
 		Assert.Contains("text TitreGameMode: Spielart", Play.Run("wait 0.3;look"));
@@ -35,14 +35,14 @@ public class MenuTests
 	[InlineData("German", "Spielart")]
 	[InlineData("japanese", "ゲームモード")]
 	[InlineData("pt", "Game Mode")]
-	public void J2_TheSteamLanguageWinsOverTheSystemOneWithCodesNamesAndAnEnglishFallback(string steam, string title)
+	public void TheSteamLanguageWinsOverTheSystemOneWithCodesNamesAndAnEnglishFallback(string steam, string title)
 	{
 		Play.Fresh("es_ES.UTF-8", steam);
 		Assert.Contains("text TitreGameMode: " + title, Play.Run("wait 0.3;look"));
 	}
 
 	[Fact]
-	public void J3_LevelButtonsShowProgressAndOpenTheirLevel()
+	public void LevelButtonsShowProgressAndOpenTheirLevel()
 	{
 		Play.Fresh();
 		string fresh = Play.Run("wait 0.3;look");
@@ -59,7 +59,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_ModeButtonsStoreTheModeAndTheToggleComesBackAtTheNextStart()
+	public void ModeButtonsStoreTheModeAndTheToggleComesBackAtTheNextStart()
 	{
 		Play.Fresh();
 		string output = Play.Run("wait 0.3;click BoutonMode3;click ToggleNommerCouleurs;click BoutonInfo;look");
@@ -75,7 +75,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_TheMenuIsNotClickableWhileItFadesIn()
+	public void TheMenuIsNotClickableWhileItFadesIn()
 	{
 		Play.Fresh();
 		Play.Run("click BoutonMode2");
@@ -83,7 +83,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_WithColourNamesOnPickingAColourSaysItsNameInTheMenusLanguage()
+	public void WithColourNamesOnPickingAColourSaysItsNameInTheMenusLanguage()
 	{
 		Play.Fresh("fr_FR.UTF-8");
 		string output = Play.Run("wait 0.3;click ToggleNommerCouleurs;click scene01;wait 1.6;" + Play.Blue);
@@ -91,7 +91,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_TheFirstMatchingRangeNamesTheColourOthersStaySilentAndNothingPlaysBeforeALanguage()
+	public void TheFirstMatchingRangeNamesTheColourOthersStaySilentAndNothingPlaysBeforeALanguage()
 	{
 		Play.Fresh();
 		Play.Run("wait 0.1");
@@ -108,7 +108,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_EscapeOrQuitEndsTheProgramAtOnce()
+	public void EscapeOrQuitEndsTheProgramAtOnce()
 	{
 		foreach (string quit in new[] { "key escape", "click BoutonQuitter" })
 		{
@@ -124,7 +124,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_TheMusicStartsOnceAndGoesOnAcrossScenes()
+	public void TheMusicStartsOnceAndGoesOnAcrossScenes()
 	{
 		Play.Fresh();
 		string output = Play.Run("wait 0.3;click scene01;wait 1.6;click buttonBack(Clone);wait 1.5");
@@ -134,7 +134,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J20_FpsShowsTheAverageFrameRateOrTurnsItselfOffWithoutAGuiText()
+	public void FpsShowsTheAverageFrameRateOrTurnsItselfOffWithoutAGuiText()
 	{
 		Play.Fresh();
 		Play.Run("wait 0.6");
@@ -145,7 +145,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J21_OnlyTheFirstBugRetinaMacLives()
+	public void OnlyTheFirstBugRetinaMacLives()
 	{
 		Play.Fresh();
 		Player.Scene("twice", () =>
